@@ -92,33 +92,33 @@
             int nextMove = 0;
 
 
-            // Each test needs a strict win over all six other scores. If the top score is shared,
-            // no branch matches and nextMove stays at column 0.
-            if (c1r > c2r && c1r > c3r && c1r > c4r && c1r > c5r && c1r > c6r && c1r > c7r)
+            // Each test needs a score at least as high as all six others, so a top score that
+            // columns share goes to the leftmost of them.
+            if (c1r >= c2r && c1r >= c3r && c1r >= c4r && c1r >= c5r && c1r >= c6r && c1r >= c7r)
             {
                 nextMove = 0;
             }
-            else if (c2r > c1r && c2r > c3r && c2r > c4r && c2r > c5r && c2r > c6r && c2r > c7r)
+            else if (c2r >= c1r && c2r >= c3r && c2r >= c4r && c2r >= c5r && c2r >= c6r && c2r >= c7r)
             {
                 nextMove = 1;
             }
-            else if (c3r > c1r && c3r > c2r && c3r > c4r && c3r > c5r && c3r > c6r && c3r > c7r)
+            else if (c3r >= c1r && c3r >= c2r && c3r >= c4r && c3r >= c5r && c3r >= c6r && c3r >= c7r)
             {
                 nextMove = 2;
             }
-            else if (c4r > c1r && c4r > c2r && c4r > c3r && c4r > c5r && c4r > c6r && c4r > c7r)
+            else if (c4r >= c1r && c4r >= c2r && c4r >= c3r && c4r >= c5r && c4r >= c6r && c4r >= c7r)
             {
                 nextMove = 3;
             }
-            else if (c5r > c1r && c5r > c2r && c5r > c3r && c5r > c4r && c5r > c6r && c5r > c7r)
+            else if (c5r >= c1r && c5r >= c2r && c5r >= c3r && c5r >= c4r && c5r >= c6r && c5r >= c7r)
             {
                 nextMove = 4;
             }
-            else if (c6r > c1r && c6r > c2r && c6r > c3r && c6r > c4r && c6r > c5r && c6r > c7r)
+            else if (c6r >= c1r && c6r >= c2r && c6r >= c3r && c6r >= c4r && c6r >= c5r && c6r >= c7r)
             {
                 nextMove = 5;
             }
-            else if (c7r > c1r && c7r > c2r && c7r > c3r && c7r > c4r && c7r > c5r && c7r > c6r)
+            else if (c7r >= c1r && c7r >= c2r && c7r >= c3r && c7r >= c4r && c7r >= c5r && c7r >= c6r)
             {
                 nextMove = 6;
             }
