@@ -230,10 +230,9 @@
 
 
                 // Each column gets the same bonus in both passes, so the bonuses cancel. An
-                // unplayable column contributes -9999 - -9999 = 0. The division is integer
-                // division, done before the conversion to float, so a total difference of 20 gives
-                // 20 / 7 = 2 and returns 2.0.
-                val = ((c1r - iv) + (c2r - jv) + (c3r - kv) + (c4r - lv) + (c5r - mv) + (c6r - nv) + (c7r - ov)) / 7;
+                // unplayable column contributes -9999 - -9999 = 0. The division is a float
+                // division, so a total difference of 20 returns 2.857...
+                val = ((c1r - iv) + (c2r - jv) + (c3r - kv) + (c4r - lv) + (c5r - mv) + (c6r - nv) + (c7r - ov)) / 7f;
                 return val;
 
             }
@@ -540,9 +539,8 @@
         //by pW and the computer threats by cW.
         public int rAlphaBeta(PossibleMove* node, int depth, int alpha, int beta, int mm, int branch, int cW, int pW)
         {
-            // The leaf scoring here uses cW and pW. Every deeper level is searched through
-            // AlphaBeta, so the custom weights only apply when this call is itself made with depth
-            // 0. At any greater depth it returns the same value AlphaBeta would.
+            // Every deeper level is searched through rAlphaBeta with the same cW and pW, so the
+            // leaf scoring uses them at any depth.
             int i, j, k, l, m, n, p, val, temppa, temppd = 0;
 
             //Parent node - so no value - set to 0
@@ -610,9 +608,8 @@
                         case 0:
                             for (i = 0; i < 7; i++)
                             {
-                                // This recursion goes into AlphaBeta, so levels below this one use
-                                // the fixed 467 and 41 weights.
-                                n = AlphaBeta((PossibleMove*)*((int*)node + 1), depth - 1, alpha, beta, p, i);
+                                // This recursion hands cW and pW on to the levels below.
+                                n = rAlphaBeta((PossibleMove*)*((int*)node + 1), depth - 1, alpha, beta, p, i, cW, pW);
                                 if (n > alpha)
                                 {
                                     alpha = n;
@@ -626,7 +623,7 @@
                         case 1:
                             for (i = 0; i < 7; i++)
                             {
-                                n = AlphaBeta((PossibleMove*)*((int*)node + 2), depth - 1, alpha, beta, p, i);
+                                n = rAlphaBeta((PossibleMove*)*((int*)node + 2), depth - 1, alpha, beta, p, i, cW, pW);
                                 if (n > alpha)
                                 {
                                     alpha = n;
@@ -641,7 +638,7 @@
                         case 2:
                             for (i = 0; i < 7; i++)
                             {
-                                n = AlphaBeta((PossibleMove*)*((int*)node + 3), depth - 1, alpha, beta, p, i);
+                                n = rAlphaBeta((PossibleMove*)*((int*)node + 3), depth - 1, alpha, beta, p, i, cW, pW);
                                 if (n > alpha)
                                 {
                                     alpha = n;
@@ -655,7 +652,7 @@
                         case 3:
                             for (i = 0; i < 7; i++)
                             {
-                                n = AlphaBeta((PossibleMove*)*((int*)node + 4), depth - 1, alpha, beta, p, i);
+                                n = rAlphaBeta((PossibleMove*)*((int*)node + 4), depth - 1, alpha, beta, p, i, cW, pW);
                                 if (n > alpha)
                                 {
                                     alpha = n;
@@ -669,7 +666,7 @@
                         case 4:
                             for (i = 0; i < 7; i++)
                             {
-                                n = AlphaBeta((PossibleMove*)*((int*)node + 5), depth - 1, alpha, beta, p, i);
+                                n = rAlphaBeta((PossibleMove*)*((int*)node + 5), depth - 1, alpha, beta, p, i, cW, pW);
                                 if (n > alpha)
                                 {
                                     alpha = n;
@@ -683,7 +680,7 @@
                         case 5:
                             for (i = 0; i < 7; i++)
                             {
-                                n = AlphaBeta((PossibleMove*)*((int*)node + 6), depth - 1, alpha, beta, p, i);
+                                n = rAlphaBeta((PossibleMove*)*((int*)node + 6), depth - 1, alpha, beta, p, i, cW, pW);
                                 if (n > alpha)
                                 {
                                     alpha = n;
@@ -697,7 +694,7 @@
                         case 6:
                             for (i = 0; i < 7; i++)
                             {
-                                n = AlphaBeta((PossibleMove*)*((int*)node + 7), depth - 1, alpha, beta, p, i);
+                                n = rAlphaBeta((PossibleMove*)*((int*)node + 7), depth - 1, alpha, beta, p, i, cW, pW);
                                 if (n > alpha)
                                 {
                                     alpha = n;
@@ -720,7 +717,7 @@
                         case 0:
                             for (i = 0; i < 7; i++)
                             {
-                                m = AlphaBeta((PossibleMove*)*((int*)node + 1), depth - 1, alpha, beta, p, i);
+                                m = rAlphaBeta((PossibleMove*)*((int*)node + 1), depth - 1, alpha, beta, p, i, cW, pW);
                                 if (m < beta)
                                 {
                                     beta = m;
@@ -734,7 +731,7 @@
                         case 1:
                             for (i = 0; i < 7; i++)
                             {
-                                m = AlphaBeta((PossibleMove*)*((int*)node + 2), depth - 1, alpha, beta, p, i);
+                                m = rAlphaBeta((PossibleMove*)*((int*)node + 2), depth - 1, alpha, beta, p, i, cW, pW);
                                 if (m < beta)
                                 {
                                     beta = m;
@@ -748,7 +745,7 @@
                         case 2:
                             for (i = 0; i < 7; i++)
                             {
-                                m = AlphaBeta((PossibleMove*)*((int*)node + 3), depth - 1, alpha, beta, p, i);
+                                m = rAlphaBeta((PossibleMove*)*((int*)node + 3), depth - 1, alpha, beta, p, i, cW, pW);
                                 if (m < beta)
                                 {
                                     beta = m;
@@ -762,7 +759,7 @@
                         case 3:
                             for (i = 0; i < 7; i++)
                             {
-                                m = AlphaBeta((PossibleMove*)*((int*)node + 4), depth - 1, alpha, beta, p, i);
+                                m = rAlphaBeta((PossibleMove*)*((int*)node + 4), depth - 1, alpha, beta, p, i, cW, pW);
                                 if (m < beta)
                                 {
                                     beta = m;
@@ -776,7 +773,7 @@
                         case 4:
                             for (i = 0; i < 7; i++)
                             {
-                                m = AlphaBeta((PossibleMove*)*((int*)node + 5), depth - 1, alpha, beta, p, i);
+                                m = rAlphaBeta((PossibleMove*)*((int*)node + 5), depth - 1, alpha, beta, p, i, cW, pW);
                                 if (m < beta)
                                 {
                                     beta = m;
@@ -790,7 +787,7 @@
                         case 5:
                             for (i = 0; i < 7; i++)
                             {
-                                m = AlphaBeta((PossibleMove*)*((int*)node + 6), depth - 1, alpha, beta, p, i);
+                                m = rAlphaBeta((PossibleMove*)*((int*)node + 6), depth - 1, alpha, beta, p, i, cW, pW);
                                 if (m < beta)
                                 {
                                     beta = m;
@@ -804,7 +801,7 @@
                         case 6:
                             for (i = 0; i < 7; i++)
                             {
-                                m = AlphaBeta((PossibleMove*)*((int*)node + 7), depth - 1, alpha, beta, p, i);
+                                m = rAlphaBeta((PossibleMove*)*((int*)node + 7), depth - 1, alpha, beta, p, i, cW, pW);
                                 if (m < beta)
                                 {
                                     beta = m;

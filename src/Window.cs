@@ -44,6 +44,12 @@
             status.SetBounds(4, 6 * 50 + 4, 7 * 50 - 8, 24);
             status.ForeColor = Color.White;
             Controls.Add(status);
+            Button train = new Button();
+            train.Text = "Train";
+            train.BackColor = SystemColors.Control;
+            train.SetBounds(4, 6 * 50 + 30, 80, 26);
+            train.Click += delegate { Train(); };
+            Controls.Add(train);
             ShowBoard("Your turn");
         }
 
@@ -127,6 +133,15 @@
                 }
             }
             return false;
+        }
+
+        //Scores the current board with new random weights from 1 to 500
+        public void Train()
+        {
+            randCWin = random.Next(1, 501);
+            randPWin = random.Next(1, 501);
+            float val = trainWithBoard(randCWin, randPWin, 4);
+            status.Text = "randCWin " + randCWin + ", randPWin " + randPWin + ": " + val;
         }
 
         void ShowBoard(string text)

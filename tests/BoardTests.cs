@@ -151,4 +151,37 @@
             Assert.Equal(U, b.gameboard[6][5]);
             Assert.Equal("Draw", b.status.Text);
         }
+
+        [Fact]
+        public void TrainScoresTheBoardWithRandomWeights()
+        {
+            Board b = new Board();
+            Fill(b, 0, U, C);
+            Fill(b, 1, U);
+            Fill(b, 2, U);
+            b.Train();
+
+            Assert.InRange(b.randCWin, 1, 500);
+            Assert.InRange(b.randPWin, 1, 500);
+            float val = b.trainWithBoard(b.randCWin, b.randPWin, 4);
+            Assert.Equal("randCWin " + b.randCWin + ", randPWin " + b.randPWin + ": " + val, b.status.Text);
+            Assert.Equal(4, Count(b, U) + Count(b, C));
+            Assert.Equal(C, b.gameboard[0][1]);
+        }
+
+        [Fact]
+        public void TrainWithBoardAveragesTheDifferenceOfTheWeights()
+        {
+            Board b = new Board();
+            Fill(b, 0, U);
+            Fill(b, 1, U);
+            Fill(b, 2, U);
+            Assert.Equal(0f, b.trainWithBoard(41, 467, 4));
+            Assert.NotEqual(0f, b.trainWithBoard(41, 400, 4));
+
+            //At depth 0 the board itself is scored: two user threats, so each
+            //of the six columns with room differs by 2 * (467 - 400)
+            Fill(b, 6, C, U, C, U, C, U);
+            Assert.Equal(6 * 134 / 7f, b.trainWithBoard(41, 400, 0));
+        }
     }
