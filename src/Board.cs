@@ -135,8 +135,6 @@
             {
                 // The tree is always built 4 plies deep, whatever search depth plyr asks for.
                 int plyDepth = 4;
-                int plyDepth2 = PWin;
-                int plyDepth3 = CWin;
 
                 int c = plyr;
 
@@ -200,31 +198,31 @@
                 {
                     // The argument order is cW then pW, so CWin weights the computer's threats and
                     // PWin weights the user's.
-                    iv = rAlphaBeta(root, c, alpha, beta, (int)eMMLevel.MAX, 0, plyDepth3, plyDepth2) + 5;
+                    iv = rAlphaBeta(root, c, alpha, beta, (int)eMMLevel.MAX, 0, CWin, PWin) + 5;
                 }
                 if (CanPlayColumn(1) == true)
                 {
-                    jv = rAlphaBeta(root, c, alpha, beta, (int)eMMLevel.MAX, 1, plyDepth3, plyDepth2) + 10;
+                    jv = rAlphaBeta(root, c, alpha, beta, (int)eMMLevel.MAX, 1, CWin, PWin) + 10;
                 }
                 if (CanPlayColumn(2) == true)
                 {
-                    kv = rAlphaBeta(root, c, alpha, beta, (int)eMMLevel.MAX, 2, plyDepth3, plyDepth2) + 15;
+                    kv = rAlphaBeta(root, c, alpha, beta, (int)eMMLevel.MAX, 2, CWin, PWin) + 15;
                 }
                 if (CanPlayColumn(3) == true)
                 {
-                    lv = rAlphaBeta(root, c, alpha, beta, (int)eMMLevel.MAX, 3, plyDepth3, plyDepth2) + 20;
+                    lv = rAlphaBeta(root, c, alpha, beta, (int)eMMLevel.MAX, 3, CWin, PWin) + 20;
                 }
                 if (CanPlayColumn(4) == true)
                 {
-                    mv = rAlphaBeta(root, c, alpha, beta, (int)eMMLevel.MAX, 4, plyDepth3, plyDepth2) + 16;
+                    mv = rAlphaBeta(root, c, alpha, beta, (int)eMMLevel.MAX, 4, CWin, PWin) + 16;
                 }
                 if (CanPlayColumn(5) == true)
                 {
-                    nv = rAlphaBeta(root, c, alpha, beta, (int)eMMLevel.MAX, 5, plyDepth3, plyDepth2) + 11;
+                    nv = rAlphaBeta(root, c, alpha, beta, (int)eMMLevel.MAX, 5, CWin, PWin) + 11;
                 }
                 if (CanPlayColumn(6) == true)
                 {
-                    ov = rAlphaBeta(root, c, alpha, beta, (int)eMMLevel.MAX, 6, plyDepth3, plyDepth2) + 6;
+                    ov = rAlphaBeta(root, c, alpha, beta, (int)eMMLevel.MAX, 6, CWin, PWin) + 6;
                 }
 
 
