@@ -136,8 +136,6 @@
                 // The tree is always built 4 plies deep, whatever search depth plyr asks for.
                 int plyDepth = 4;
 
-                int c = plyr;
-
                 int iv = -9999;
                 int jv = -9999;
                 int kv = -9999;
@@ -162,31 +160,31 @@
 
                 if (CanPlayColumn(0) == true)
                 {
-                    c1r = AlphaBeta(root, c, alpha, beta, (int)eMMLevel.MAX, 0) + 5;
+                    c1r = AlphaBeta(root, plyr, alpha, beta, (int)eMMLevel.MAX, 0) + 5;
                 }
                 if (CanPlayColumn(1) == true)
                 {
-                    c2r = AlphaBeta(root, c, alpha, beta, (int)eMMLevel.MAX, 1) + 10;
+                    c2r = AlphaBeta(root, plyr, alpha, beta, (int)eMMLevel.MAX, 1) + 10;
                 }
                 if (CanPlayColumn(2) == true)
                 {
-                    c3r = AlphaBeta(root, c, alpha, beta, (int)eMMLevel.MAX, 2) + 15;
+                    c3r = AlphaBeta(root, plyr, alpha, beta, (int)eMMLevel.MAX, 2) + 15;
                 }
                 if (CanPlayColumn(3) == true)
                 {
-                    c4r = AlphaBeta(root, c, alpha, beta, (int)eMMLevel.MAX, 3) + 20;
+                    c4r = AlphaBeta(root, plyr, alpha, beta, (int)eMMLevel.MAX, 3) + 20;
                 }
                 if (CanPlayColumn(4) == true)
                 {
-                    c5r = AlphaBeta(root, c, alpha, beta, (int)eMMLevel.MAX, 4) + 16;
+                    c5r = AlphaBeta(root, plyr, alpha, beta, (int)eMMLevel.MAX, 4) + 16;
                 }
                 if (CanPlayColumn(5) == true)
                 {
-                    c6r = AlphaBeta(root, c, alpha, beta, (int)eMMLevel.MAX, 5) + 11;
+                    c6r = AlphaBeta(root, plyr, alpha, beta, (int)eMMLevel.MAX, 5) + 11;
                 }
                 if (CanPlayColumn(6) == true)
                 {
-                    c7r = AlphaBeta(root, c, alpha, beta, (int)eMMLevel.MAX, 6) + 6;
+                    c7r = AlphaBeta(root, plyr, alpha, beta, (int)eMMLevel.MAX, 6) + 6;
                 }
 
                 // Resets the window so the weighted pass starts exactly like the fixed pass above.
@@ -198,31 +196,31 @@
                 {
                     // The argument order is cW then pW, so CWin weights the computer's threats and
                     // PWin weights the user's.
-                    iv = rAlphaBeta(root, c, alpha, beta, (int)eMMLevel.MAX, 0, CWin, PWin) + 5;
+                    iv = rAlphaBeta(root, plyr, alpha, beta, (int)eMMLevel.MAX, 0, CWin, PWin) + 5;
                 }
                 if (CanPlayColumn(1) == true)
                 {
-                    jv = rAlphaBeta(root, c, alpha, beta, (int)eMMLevel.MAX, 1, CWin, PWin) + 10;
+                    jv = rAlphaBeta(root, plyr, alpha, beta, (int)eMMLevel.MAX, 1, CWin, PWin) + 10;
                 }
                 if (CanPlayColumn(2) == true)
                 {
-                    kv = rAlphaBeta(root, c, alpha, beta, (int)eMMLevel.MAX, 2, CWin, PWin) + 15;
+                    kv = rAlphaBeta(root, plyr, alpha, beta, (int)eMMLevel.MAX, 2, CWin, PWin) + 15;
                 }
                 if (CanPlayColumn(3) == true)
                 {
-                    lv = rAlphaBeta(root, c, alpha, beta, (int)eMMLevel.MAX, 3, CWin, PWin) + 20;
+                    lv = rAlphaBeta(root, plyr, alpha, beta, (int)eMMLevel.MAX, 3, CWin, PWin) + 20;
                 }
                 if (CanPlayColumn(4) == true)
                 {
-                    mv = rAlphaBeta(root, c, alpha, beta, (int)eMMLevel.MAX, 4, CWin, PWin) + 16;
+                    mv = rAlphaBeta(root, plyr, alpha, beta, (int)eMMLevel.MAX, 4, CWin, PWin) + 16;
                 }
                 if (CanPlayColumn(5) == true)
                 {
-                    nv = rAlphaBeta(root, c, alpha, beta, (int)eMMLevel.MAX, 5, CWin, PWin) + 11;
+                    nv = rAlphaBeta(root, plyr, alpha, beta, (int)eMMLevel.MAX, 5, CWin, PWin) + 11;
                 }
                 if (CanPlayColumn(6) == true)
                 {
-                    ov = rAlphaBeta(root, c, alpha, beta, (int)eMMLevel.MAX, 6, CWin, PWin) + 6;
+                    ov = rAlphaBeta(root, plyr, alpha, beta, (int)eMMLevel.MAX, 6, CWin, PWin) + 6;
                 }
 
 
