@@ -143,7 +143,6 @@
                 int mv = -9999;
                 int nv = -9999;
                 int ov = -9999;
-                float val = 0;
 
                 alpha = -9999;
                 beta = 9999;
@@ -228,8 +227,7 @@
                 // Each column gets the same bonus in both passes, so the bonuses cancel. An
                 // unplayable column contributes -9999 - -9999 = 0. The division is a float
                 // division, so a total difference of 20 returns 2.857...
-                val = ((c1r - iv) + (c2r - jv) + (c3r - kv) + (c4r - lv) + (c5r - mv) + (c6r - nv) + (c7r - ov)) / 7f;
-                return val;
+                return ((c1r - iv) + (c2r - jv) + (c3r - kv) + (c4r - lv) + (c5r - mv) + (c6r - nv) + (c7r - ov)) / 7f;
 
             }
         //c# implementation of the alphaBetaMinimax algorithm
